@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public static class ItemType {
+	public static string ItemName;
+	public static bool ItemFound, ItemUsed;
+}

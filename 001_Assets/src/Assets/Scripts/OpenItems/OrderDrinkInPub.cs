@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class OrderDrinkInPub : OpenItem {
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	 void Update(){
+	
+		
+	}
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+public static class SetRoomsEventsName {
+	public static string RoomName;
+}

@@ -1,0 +1,11 @@
+[System.Serializable]
+public class tsAmazon : UnityEngine.MonoBehaviour
+{
+    public tsAmazon()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}

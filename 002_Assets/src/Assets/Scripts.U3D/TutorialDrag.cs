@@ -1,0 +1,66 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class TutorialDrag : UnityEngine.MonoBehaviour
+{
+    private UnityEngine.Transform MainCamera;
+
+    public TutorialDrag() {
+    }
+    
+    private System.Collections.Hashtable param;
+    
+    public virtual void Start()
+    {
+        MainCamera = UnityEngine.Camera.mainCamera.transform;
+    }
+    
+    public virtual void OnDragMain(DragGesture gesture)
+    {
+        if ((((Gesture)(gesture)).Selection != null 
+                    && (GameFunctions.tutorial > -1)))
+        {
+            float cam = MainCamera.eulerAngles.y;
+            if ((GameFunctions.tutorial == 4 
+                        && ((cam > 235) 
+                        && (cam < 270))))
+            {
+                this.setTutorial(5);
+                Boo.Lang.Hash tmp0;
+                param = (tmp0 = new Boo.Lang.Hash());
+                tmp0.Add("Header", "Tutorial (5/9)");
+                tmp0.Add("Info", I2.Loc.LocalizationManager.GetTermTranslation("TUT_5"));
+                UnityEngine.GameObject.Find("Panel-RequesterInfoOK").SendMessage("open", param);
+            }
+        }
+    }
+
+    public virtual void setTutorial(int id)
+    {
+        GameFunctions.tutorial = id;
+        UnityEngine.GameObject.Find("!_GUI").SendMessage("setTut", id);
+        UnityEngine.GameObject.Find("!_Main").SendMessage("setTut", id);
+    }
+
+    public virtual System.Collections.IEnumerator inventoryItemUsed(string name)
+    {
+        UnityEngine.Debug.Log(RuntimeServices.Coerce("inventoryItemUsed: " + RuntimeServices.Coerce(name, typeof(string)), typeof(string)));
+        if ((name == "FSKey1"))
+        {
+            yield return new UnityEngine.WaitForSeconds(1.5f);
+            this.setTutorial(7);
+            Boo.Lang.Hash tmp4;
+            param = (tmp4 = new Boo.Lang.Hash());
+            tmp4.Add("Header", "Tutorial (7/9)");
+            tmp4.Add("Info", I2.Loc.LocalizationManager.GetTermTranslation("TUT_7"));
+            UnityEngine.GameObject.Find("Panel-RequesterInfoOK").SendMessage("open", param);
+        }
+    }
+    
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[System.Serializable]
+public class FlurryInit : MonoBehaviour {
+	
+	public string ios_Key;
+	public string android_Key;
+		
+	public FlurryInit() {
+		ios_Key = string.Empty;
+		android_Key = string.Empty;
+	}
+	
+	public virtual void Start() {
+		
+		FlurryAndroid.onStartSession(android_Key, false, false);
+
+	}
+	
+	public virtual void registerEvent(string eventName) {
+		Debug.Log("Event: " + eventName);
+		FlurryAndroid.logEvent(eventName);
+	}
+}
