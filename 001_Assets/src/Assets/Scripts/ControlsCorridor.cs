@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Hydrogen;
 
 public class ControlsCorridor : MonoBehaviour {
     public string RoomName;

@@ -36,7 +36,7 @@ public class BillingTesting : MonoBehaviour
             }
             PlayerPrefs.SetInt("h", num);
             PlayerPrefs.Save();
-            UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("HintsGUI");
+            UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("HintsPurchase");
             if (gameObject != null)
             {
                 gameObject.SendMessage("updateHints", num);

@@ -15,7 +15,7 @@ public class GameNews : MonoBehaviour {
 	public static string newgameurl = string.Empty;
 	private string gamenewscampaignName = string.Empty;
 	private string pathToImage;
-	private string serverUrl = "http://gamenews.example/progs/gamenews/";
+	public string serverUrl = "http://gamenews.example/progs/gamenews/";
 
 	public AudioSource smashAudio;
 	public GameObject holyEffectPrefab;

@@ -9,7 +9,7 @@ public class AdController : MonoBehaviour {
 	public bool amazonStore = false;
 	[System.NonSerialized]
 	public static bool isAmazonStore = false;
-    private string configFileUrl="https://adconfig.example/progs/adcontroller";
+    public string configFileUrl="https://adconfig.example/progs/adcontroller";
 	public string gameName = string.Empty;
 	
 	public bool masterEnable = true;
