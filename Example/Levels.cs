@@ -112,9 +112,9 @@ public static class Levels
 			m.loading = Obj("Loading", ui, null, false); m.shipHorn = Sound("ShipHorn", ship);
 			m.smoke1 = Add<ParticleEmitter>("Smoke1", ship); m.smoke2 = Add<ParticleEmitter>("Smoke2", ship);
 		});
-		GameObject newGame = Button("Button-NewGame", menu1, mm, "startNewGame");
+		GameObject newGame = Button("Button-NewGame", menu1, null, "registerEvent");  // the event first: startNewGame hides the button
 		Add<FlurryEvent>(newGame, f => f.eventName = "NewGame");
-		Add<UIButtonMessage>(newGame, b => b.functionName = "registerEvent");
+		Add<UIButtonMessage>(newGame, b => { b.target = mm; b.functionName = "startNewGame"; });
 		Button("Button-Continue", menu2, mm, "continueButton");
 		Button("Button-NewGame2", menu2, mm, "newGameButton");
 		Button("Button-MoreGames", ui, mm, "moreGames");
@@ -171,13 +171,14 @@ public static class Levels
 	{
 		Camera(0, 2, -10);
 		Services();
+		Obj("Panel-Social", null, null, true, -140); // gameController slides it in (Social.showHideSocial)
 		GameObject ship = Obj("Ship", null, null, true, 0, 0, 10);
 		GameObject start = Obj("StartGameMenu", null, null, false), cont = Obj("ContinueGameMenu", null, null, false), yesNo = Obj("YesNoMenu", null, null, false);
-		Obj("start", start, null, true, 0, 1);
-		Obj("continue", cont, null, true, 0, 1);
-		Obj("reset", cont, null, true, 0, -1);
-		Obj("yes", yesNo, null, true, -1);
-		Obj("no", yesNo, null, true, 1);
+		Obj("start", start, "Button", true, 0, 1);
+		Obj("continue", cont, "Button", true, 0, 1);
+		Obj("reset", cont, "Button", true, 0, -1);
+		Obj("yes", yesNo, "Button", true, -1);
+		Obj("no", yesNo, "Button", true, 1);
 		Add<StartScene>("StartScene", null, s =>
 		{
 			s.Ship = ship.transform; s.ShipHorn = Sound("ShipHorn", ship); s.StartGameMenu = start; s.ContinueGameMenu = cont; s.YesNoMenu = yesNo;
@@ -266,12 +267,16 @@ public static class Levels
 		return go;
 	}
 
-	// where each item lies on the hint map: floor, room, items
+	// the hint map: floor, room, the items found there, the items used there (MapLogic shows "Item_<name>" and "Item_<name>Use")
 	static readonly string[] HintMap = {
-		"1|Room100|FSKey1,FSPassword5959,FSTweezers,FSKey2,FSAccessCard", "1|Corridor|CorridorKey", "1|Room104|AccessCard104,FS104Key,FS104Coins",
-		"1|Reception|RecMagnet,RecKey,RecPassword9112,ReceptionKey3", "1|Room108|BarScrewdriver,PubCardKey108,FS108Wallet",
-		"2|Elevator|Fuse", "2|Pub|FSMoney,PRGoldCard,UnbrakoTool,Glasses,BarMoney,WineBottle", "2|Room208|MSC208Key,MSCHook1,MSC209Plunger,MSC205Lockpick",
-		"3|Disco|Emerald,Ruby,Saffire", "3|Room307|MSC307Code5544,MSC307Control,MSC307Key", "3|Deck|HelicopterKey" };
+		"1|Room100|FSKey1,FSPassword5959,FSTweezers,FSKey2,FSAccessCard|FSKey1,FSPassword5959,FSTweezers,FSKey2",
+		"1|Corridor|CorridorKey|CorridorKey,FSAccessCard", "1|Room104|AccessCard104,FS104Key,FS104Coins|AccessCard104,FS104Key",
+		"1|Reception|RecMagnet,RecKey,RecPassword9112,ReceptionKey3|RecMagnet,RecKey,RecPassword9112,FS104Coins,ReceptionKey3",
+		"1|Room108|BarScrewdriver,PubCardKey108|BarScrewdriver,PubCardKey108", "2|Elevator|Fuse|Fuse",
+		"2|Pub|FSMoney,PRGoldCard,UnbrakoTool,Glasses,BarMoney,WineBottle,FS108Wallet|FSMoney,PRGoldCard,UnbrakoTool,Glasses,BarMoney,WineBottle,FS108Wallet",
+		"2|Room208|MSC208Key,MSCHook1,MSC209Plunger,MSC205Lockpick|MSC208Key,MSCHook1,MSC209Plunger,MSC205Lockpick",
+		"3|Room307|MSC307Code5544,MSC307Control,MSC307Key|MSC307Code5544,MSC307Control,MSC307Key",
+		"3|Deck|Emerald,Ruby,Saffire,HelicopterKey|Emerald,Ruby,Saffire,HelicopterKey" };
 
 	// the GUI of a room: controls' settings, the item bar, keypad, map, hints, popup, instructions and requesters
 	static void RoomEnd(Room r)
@@ -295,6 +300,7 @@ public static class Levels
 			GameObject floor = Engine.FindAny("HintMap/Floor" + f[0]) ?? Obj("Floor" + f[0], hintMap);
 			GameObject room = Obj(f[1], floor, null, false);
 			foreach (string item in f[2].Split(',')) Obj("Item_" + item, room, null, false);
+			foreach (string item in f[3].Split(',')) Obj("Item_" + item + "Use", room, null, false);
 		}
 		Add<MapLogic>(mapLogic, m => { m.mapInfoText = Label("Label-MapInfo", hintMap); m.hintMap = hintMap; m.inGameButtons = buttons; });
 
@@ -306,7 +312,8 @@ public static class Levels
 			m.MapPositions = Enumerable.Range(0, 60).Select(i => Build.Spot("MapPosition" + i, map, i, 0, 0)).ToArray();
 			m.MeInMap = Obj("MeInMap", map).transform;
 		});
-		Add<MapOn>(Button("Button-MapOn", buttons, null, "MapOnOff"), m => m.Map = map);
+		Button("Button-MapOn", buttons, r.Gui, "MapOnOff");
+		Add<MapOn>(r.Gui, m => m.Map = map);
 
 		Add<Hints>(Obj("HintsPurchase", ui));
 		GameObject purchase = Obj("Panel-Purchase", ui, null, true, 0, -5000);
@@ -479,6 +486,7 @@ public static class Levels
 			});
 		}
 		GameObject box = Obj("GearsBox", r.Events, null, true, 0, 0, 5);
+		Add<Collider>(Obj("GearsBack", box, null, true, 0, 0.5f, 0.5f), c => c.size = new Vector3(4, 3, 0.2f)); // behind the wheels: a wheel off it goes back
 		GameObject[] wheels = Enumerable.Range(0, 3).Select(i => Obj("Wheel" + i, box, "Wheels", true, -1, i * 0.5f, 0)).ToArray();
 		for (int i = 0; i < 3; i++)
 		{

@@ -10,7 +10,7 @@ public static class Player
 {
 	public const string Help = "commands: tap OBJECT | press BUTTON | drag DX [DY [OBJECT]] | swipe forward|back | drop ITEM OBJECT | wait SECONDS | look | quit";
 
-	static readonly string[] SceneTags = { "Scale", "Move", "Items", "Events", "Locked", "Code", "Wheels" };
+	static readonly string[] SceneTags = { "Scale", "Move", "Items", "Events", "Locked", "Code", "Wheels", "Button" };
 	static readonly string[] GuiTags = { "Numbers", "NotNumbers", "MapButton", "MainItemsMenu" };
 
 	// Does one command; a touch is followed by a second of play. Returns what is to be printed.
@@ -28,6 +28,7 @@ public static class Player
 					GameObject button = Target(w[1]);
 					FingerGestures.Tap(button, "GUI");
 					UICamera.Click(button);
+					FingerGestures.Tap(null, "Main"); // the main view sees the touch too, behind the GUI
 					break;
 				case "drag":
 					FingerGestures.Drag(Target(w.Length > 3 ? w[3] : "Walls"), new Vector2(Number(w[1]), w.Length > 2 ? Number(w[2]) : 0), "Main");
@@ -39,7 +40,10 @@ public static class Player
 				case "drop":
 					GameObject item = Target("Drag and Drop Root/Item_" + w[1]);
 					if (!item.GetComponent<InventoryItem>().InBar) return w[1] + " is not in the item bar";
-					UICamera.DragDrop(item, Target(w[2]));
+					GameObject surface = Target(w[2]);
+					FingerGestures.Down(item, "GUI");
+					UICamera.DragDrop(item, surface);
+					FingerGestures.Up(item, "GUI");
 					break;
 				case "wait":
 					Engine.Run(Number(w[1]));

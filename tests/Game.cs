@@ -26,6 +26,7 @@ public static class Game
 	public static void Restart()
 	{
 		Engine.Quiet = true;
+		I2.Loc.LocalizationManager.CurrentLanguage = "English"; // a new process starts in the default language
 		Program.Start(data);
 		Engine.Run(3);
 	}

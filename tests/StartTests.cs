@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -11,7 +12,22 @@ public class StartTests
 		Assert.True(Game.Shown("MainMenu1"));
 		Game.Load(2);
 		Game.Load(0);
-		Assert.Single(UnityEngine.Engine.Objects, g => g.name == "AdC");
+		Assert.Single(Engine.Objects, g => g.name == "AdC");
 		Game.NoErrors();
+	}
+
+	// Job 32: the ship's radar spins, the splash goes after its 5 s, DontDestroy keeps AdC and tsFacebook in the rooms.
+	[Fact]
+	public void SmallBehaviours()
+	{
+		Game.New();
+		float y = Game.Find("Radar").transform.eulerAngles.y;
+		Assert.True(Game.Shown("Splash"));
+		Engine.Run(0.1f);
+		Assert.NotEqual(y, Game.Find("Radar").transform.eulerAngles.y);
+		Engine.Run(2);
+		Assert.Null(Game.Find("Splash"));
+		Game.Load(2);
+		Assert.True(Game.Shown("AdC") && Game.Shown("tsFacebook"));
 	}
 }

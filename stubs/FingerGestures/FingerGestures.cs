@@ -49,17 +49,21 @@ public static class FingerGestures
 
 	public static void Swipe(GameObject selection, SwipeDirection direction, string view) { Gesture("OnSwipe" + view, new SwipeGesture { Selection = selection, Direction = direction }, view); }
 
+	public static void Down(GameObject selection, string view) { Send("OnFingerDown" + view, new FingerDownEvent { Selection = selection }); }
+
+	public static void Up(GameObject selection, string view) { Send("OnFingerUp" + view, new FingerUpEvent { Selection = selection }); }
+
 	static void Gesture(string message, Gesture gesture, string view)
 	{
-		GameObject gate = Engine.FindAny("!_FingerGestureObj");
-		if (gate != null && !gate.activeInHierarchy) return;
-		Send("OnFingerDown" + view, new FingerDownEvent { Selection = gesture.Selection });
+		Down(gesture.Selection, view);
 		Send(message, gesture);
-		Send("OnFingerUp" + view, new FingerUpEvent { Selection = gesture.Selection });
+		Up(gesture.Selection, view);
 	}
 
 	static void Send(string message, object e)
 	{
+		GameObject gate = Engine.FindAny("!_FingerGestureObj");
+		if (gate != null && !gate.activeInHierarchy) return;
 		foreach (GameObject go in Engine.Objects.ToList())
 			if (go.activeInHierarchy) go.SendMessage(message, e, SendMessageOptions.DontRequireReceiver);
 	}

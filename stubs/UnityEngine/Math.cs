@@ -209,13 +209,36 @@ namespace UnityEngine
 		public Transform transform;
 	}
 
-	// No physics world is built: a ray hits nothing.
+	// No physics world is built: a ray hits only the boxes of enabled colliders given a size (round their object's
+	// position, unturned), as a BoxCollider; a ray that starts inside a box passes out of it, as in Unity.
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
 		{
 			hit = new RaycastHit();
-			return false;
+			float best = distance;
+			foreach (GameObject go in Engine.Objects)
+			{
+				Collider c = go.activeInHierarchy ? go.GetComponent<Collider>() : null;
+				if (c == null || !c.enabled || c.size == Vector3.zero) continue;
+				Vector3 p = go.transform.position;
+				float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+				float[] lo = { p.x - c.size.x / 2, p.y - c.size.y / 2, p.z - c.size.z / 2 }, hi = { p.x + c.size.x / 2, p.y + c.size.y / 2, p.z + c.size.z / 2 };
+				float t0 = 0, t1 = best;
+				bool inside = true;
+				for (int i = 0; i < 3 && t0 <= t1; i++)
+				{
+					inside &= o[i] >= lo[i] && o[i] <= hi[i];
+					if (Math.Abs(d[i]) < 1e-7f) { if (o[i] < lo[i] || o[i] > hi[i]) t0 = float.MaxValue; continue; }
+					float a = (lo[i] - o[i]) / d[i], b = (hi[i] - o[i]) / d[i];
+					t0 = Math.Max(t0, Math.Min(a, b));
+					t1 = Math.Min(t1, Math.Max(a, b));
+				}
+				if (inside || t0 > t1) continue;
+				best = t0;
+				hit.transform = go.transform;
+			}
+			return hit.transform != null;
 		}
 	}
 }

@@ -74,7 +74,10 @@ namespace UnityEngine
 		public bool emit;
 	}
 
-	public class Collider : Behaviour { }
+	public class Collider : Behaviour
+	{
+		public Vector3 size; // BoxCollider.size for Physics.Raycast; zero: rays pass through
+	}
 
 	public enum TextureFormat { RGB24, ARGB32, RGBA32 }
 

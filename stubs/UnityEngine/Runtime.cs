@@ -94,7 +94,7 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue) { object v; return prefs.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
 		public static float GetFloat(string key) { object v; return prefs.TryGetValue(key, out v) && v is float ? (float)v : 0; }
 		public static string GetString(string key) { object v; return prefs.TryGetValue(key, out v) && v is string ? (string)v : ""; }
-		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
+		public static bool HasKey(string key) { return prefs.ContainsKey(key ?? ""); } // Unity passes a null key on as ""
 		public static void DeleteKey(string key) { prefs.Remove(key); Save(); }
 		public static void DeleteAll() { prefs.Clear(); Save(); }
 	}

@@ -41,6 +41,7 @@ public class TutorialDrag : UnityEngine.MonoBehaviour
     public virtual void setTutorial(int id)
     {
         GameFunctions.tutorial = id;
+        UnityEngine.PlayerPrefs.SetInt("Tutorial", id);
         UnityEngine.GameObject.Find("!_GUI").SendMessage("setTut", id);
         UnityEngine.GameObject.Find("!_Main").SendMessage("setTut", id);
     }
