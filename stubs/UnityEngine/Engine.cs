@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 
 		internal static double time;
-		internal static int frame;
 		internal static int loadedLevel = -1;
 		internal static string loadedLevelName = "";
 		internal static bool isLoadingLevel;
@@ -41,7 +40,7 @@ namespace UnityEngine
 			foreach (GameObject go in scene.ToList()) DestroyNow(go);
 			scene.Clear(); kept.Clear(); invokes.Clear(); coroutines.Clear(); destroys.Clear(); levels.Clear(); deferred.Clear();
 			Output.Clear(); Exceptions.Clear();
-			time = 0; frame = 0; deferDepth = 0; pendingLevel = -1; loadedLevel = -1; loadedLevelName = ""; isLoadingLevel = false;
+			time = 0; deferDepth = 0; pendingLevel = -1; loadedLevel = -1; loadedLevelName = ""; isLoadingLevel = false;
 			Application.persistentDataPath = persistentDataPath;
 			System.IO.Directory.CreateDirectory(persistentDataPath);
 			PlayerPrefs.Load();
@@ -84,7 +83,6 @@ namespace UnityEngine
 		// ---------------------------------------------------------------- frame
 		public static void Step()
 		{
-			frame++;
 			time += FrameTime;
 			foreach (MonoBehaviour mb in Live().Where(b => b.enabled && b.awoken && !b.started).ToList())
 				if (IsLive(mb) && mb.enabled && !mb.started) { mb.started = true; Call(mb, "Start"); }

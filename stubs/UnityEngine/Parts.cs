@@ -79,7 +79,7 @@ namespace UnityEngine
 		public Vector3 size; // BoxCollider.size for Physics.Raycast; zero: rays pass through
 	}
 
-	public enum TextureFormat { RGB24, ARGB32, RGBA32 }
+	public enum TextureFormat { RGB24 }
 
 	public class Texture : Object
 	{
