@@ -305,14 +305,13 @@ public static class Levels
 		Add<MapLogic>(mapLogic, m => { m.mapInfoText = Label("Label-MapInfo", hintMap); m.hintMap = hintMap; m.inGameButtons = buttons; });
 
 		GameObject map = Obj("Map", ui, null, false);
-		Obj("ExitMapButton", map);
+		Button("ExitMapButton", map, r.Main, "InvokeMoveCameraDisable");
 		Add<MapScript>(map, m =>
 		{
 			m.Floor = new[] { Obj("Floor1", map, null, false), Obj("Floor2", map, null, false), Obj("Floor3", map, null, false) };
 			m.MapPositions = Enumerable.Range(0, 60).Select(i => Build.Spot("MapPosition" + i, map, i, 0, 0)).ToArray();
 			m.MeInMap = Obj("MeInMap", map).transform;
 		});
-		Button("Button-MapOn", buttons, r.Gui, "MapOnOff");
 		Add<MapOn>(r.Gui, m => m.Map = map);
 
 		Add<Hints>(Obj("HintsPurchase", ui));
@@ -496,6 +495,7 @@ public static class Levels
 		}
 		Add<WheelElewatorBoxMain>(box, m => { m.Wheels = wheels; m.Con = r.Con; m.MySound = Sound("GearsSound", box); });
 		r.Keys = Obj("GearsPanel", r.Events, null, false);
+		Obj("Button-GearsClose", r.Keys, "MessageButton");
 		r.Opens["Fuse"] = new[] { "ElevatorPanel" };
 		RoomEnd(r);
 	}
@@ -508,7 +508,7 @@ public static class Levels
 		Spot(r, "ScaleHelicopter", "Scale", 3, 1, 0, 90);
 		Spot(r, "MoveDeck", "Move", 0, 1.5f, 0, 0);
 		foreach (string gem in new[] { "Emerald", "Ruby", "Saffire" }) Item(r, gem);
-		GameObject chest = Obj("Chest", r.Events, "Events");
+		GameObject chest = Obj("Chest", r.Events);
 		Anim(chest);
 		Add<StonesChest>(chest, c => { c.OpenAnimation = Clip("open"); c.MyInsideItem = Item(r, "HelicopterKey", null, false); });
 		GameObject top = Obj("ChestTop", r.Events);

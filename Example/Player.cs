@@ -11,7 +11,7 @@ public static class Player
 	public const string Help = "commands: tap OBJECT | press BUTTON | drag DX [DY [OBJECT]] | swipe forward|back | drop ITEM OBJECT | wait SECONDS | look | quit";
 
 	static readonly string[] SceneTags = { "Scale", "Move", "Items", "Events", "Locked", "Code", "Wheels", "Button" };
-	static readonly string[] GuiTags = { "Numbers", "NotNumbers", "MapButton", "MainItemsMenu" };
+	static readonly string[] GuiTags = { "Numbers", "NotNumbers", "MessageButton", "MapButton", "MainItemsMenu" };
 
 	// Does one command; a touch is followed by a second of play. Returns what is to be printed.
 	public static string Do(string line)
@@ -95,7 +95,7 @@ public static class Player
 			s.AppendLine(Engine.Objects.Any(g => g.GetComponent<Controls>() != null || g.GetComponent<ControlsCorridor>() != null) ? ", spot " + SetStaticData.GetCameraPos() : "");
 		}
 		List<GameObject> shown = Engine.Objects.Where(g => g.activeInHierarchy && !Hidden(g)).ToList();
-		s.AppendLine("Objects: " + string.Join(", ", shown.Where(g => SceneTags.Contains(g.tag)).Select(g =>
+		s.AppendLine("Objects: " + string.Join(", ", shown.Where(g => SceneTags.Contains(g.tag) || g.GetComponent<Animation>() != null).Select(g =>
 		{
 			Animation a = g.GetComponent<Animation>();
 			return g.name + (a != null && a.LastPlayed != null ? " (" + a.LastPlayed + ")" : "");
@@ -103,7 +103,7 @@ public static class Player
 		UIPanel bar = shown.Where(g => g.name == "Drag and Drop Root").Select(g => g.GetComponent<UIPanel>()).FirstOrDefault();
 		if (bar != null)
 			s.AppendLine("Item bar" + (bar.alpha > 0 ? ": " + string.Join(", ", shown.Select(g => g.GetComponent<InventoryItem>()).Where(i => i != null && i.InBar).Select(i => i.name.Substring(5))) : " (hidden)"));
-		s.AppendLine("Buttons: " + string.Join(", ", shown.Where(g => g.GetComponent<UIButtonMessage>() != null || GuiTags.Contains(g.tag) || g.name == "ExitMapButton" || g.name == "MainMenuButton").Select(g => g.name)));
+		s.AppendLine("Buttons: " + string.Join(", ", shown.Where(g => g.GetComponent<UIButtonMessage>() != null || GuiTags.Contains(g.tag) || g.name == "MainMenuButton").Select(g => g.name)));
 		foreach (GameObject g in shown)
 		{
 			UILabel label = g.GetComponent<UILabel>();

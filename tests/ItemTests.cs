@@ -172,7 +172,7 @@ public class ItemTests
 		Game.New(); NoTut();
 		PlayerPrefs.SetInt("Floor", 2);
 		Game.Load(3);
-		Game.Do("press Button-MapOn");
+		Game.Do("press Button-Map");
 		Assert.Equal(At("MapPosition25"), At("MeInMap")); // the pub: level 3 + 22
 		Assert.True(Game.Shown("Map/Floor2"));
 		Assert.False(Game.Shown("Map/Floor1"));
@@ -182,6 +182,8 @@ public class ItemTests
 		Assert.True(On("Map"));
 		Game.Do("press MapButton");
 		Assert.False(On("Map"));
+		Game.Do("tap ScaleBar");
+		Assert.False(Game.Shown("ScaleBar"));
 		PlayerPrefs.SetInt("CameraPosition", 8);
 		Game.Load(1);
 		Game.Do("press Button-Map");

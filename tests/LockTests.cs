@@ -71,6 +71,7 @@ public class LockTests
 		Assert.True(Game.Shown("GemEmerald") && Game.Shown("GemRuby"));
 		Assert.False(Game.Shown("StoneEmerald"));
 		Assert.Null(Played("Chest"));
+		Game.Do("tap Chest");
 		Assert.False(Game.Shown("HelicopterKey"));
 		Place("Saffire");
 		Assert.True(Game.Shown("GemSaffire"));

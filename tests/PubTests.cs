@@ -4,7 +4,7 @@ using static ItemTests;
 
 public class PubTests
 {
-	// Job 10: drawer 108 tapped open: its card giver tells about the wallet and gives it.
+	// Job 10: drawer 108 tapped open: its card giver tells about the wallet and gives it, once.
 	[Fact]
 	public void OpenedDrawerGivesTheWallet()
 	{
@@ -14,6 +14,10 @@ public class PubTests
 		Assert.True(Game.Shown("RequesterInfoOK"));
 		Assert.Equal(T("MSG_GET_WALLET"), Game.Text("RequesterInfoOK/Label-Info"));
 		Assert.True(On("FS108Wallet"));
+		Game.Do("press Button-OK");
+		Take("FS108Wallet");
+		Game.Do("tap Drawer108", "wait 1", "tap Drawer108", "wait 3");
+		Assert.False(On("FS108Wallet"));
 		Game.NoErrors();
 	}
 

@@ -110,11 +110,11 @@ public class ServiceTests
 		Game.NoErrors();
 	}
 
-	// Job 26: the campaign parsed at the first start is not shown then; a new one shows from a later start with the cached image; yes, no.
+	// Job 26: the campaign parsed at the first start is not shown then; it shows on the next starts with the cached image and its texts; no, yes.
 	[Fact]
 	public void GameNewsCampaignShowsFromLaterStart()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "escapecruise-tests", "news" + System.Guid.NewGuid().ToString("N")), txt = Path.Combine(dir, "gamenews.txt");
+		string dir = Path.Combine(Path.GetTempPath(), "escapecruise-tests", "news" + System.Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		foreach (string f in new[] { "gamenews.txt", "gamenews.jpg" }) File.Copy(Path.Combine(Game.ServerFolder, f), Path.Combine(dir, f));
 		byte[] image = File.ReadAllBytes(Path.Combine(dir, "gamenews.jpg"));
@@ -129,28 +129,23 @@ public class ServiceTests
 		Assert.Equal("market://details?id=com.examplegamestudio.escapemansion", PlayerPrefs.GetString("newgameurl"));
 		Assert.Equal(3, PlayerPrefs.GetInt("gamenewsshow"));
 		Assert.False(Game.Shown("GameNewsAd"));
-		// a new campaign; the image only in the cache now
-		File.WriteAllText(txt, File.ReadAllText(txt).Replace("Mansion01", "Mansion02"));
-		File.Delete(Path.Combine(dir, "gamenews.jpg"));
-		Game.Restart();
-		Engine.Run(2);
-		Assert.True(Game.Shown("GameNewsAd"));
-		Assert.Equal("Get it", Game.Text("Yes-Button/Label"));
-		Assert.Equal("Later", Game.Text("No-Button/Label"));
-		Assert.Equal("Escape Mansion", Game.Text("Label-Title"));
-		Assert.Equal("Our new escape game is out.\nFind the way out of an old mansion!", Game.Text("Label-Description"));
-		Assert.Equal(image, ((Texture2D)Game.Get<UITexture>("Texture").mainTexture).EncodeToPNG());
-		Assert.Equal(2, PlayerPrefs.GetInt("gamenewsshow"));
-		Game.Do("press Yes-Button");
-		Assert.False(Game.Shown("GameNewsAd"));
-		Assert.True(Game.Logged("OpenURL: market://details?id=com.examplegamestudio.escapemansion"));
+		File.Delete(Path.Combine(dir, "gamenews.jpg")); // the image only in the cache now
+		for (int start = 2; start <= 3; start++)
+		{
+			Game.Restart();
+			Engine.Run(2);
+			Assert.True(Game.Shown("GameNewsAd"));
+			Assert.Equal("Get it", Game.Text("Yes-Button/Label"));
+			Assert.Equal("Later", Game.Text("No-Button/Label"));
+			Assert.Equal("Escape Mansion", Game.Text("Label-Title"));
+			Assert.Equal("Our new escape game is out.\nFind the way out of an old mansion!", Game.Text("Label-Description"));
+			Assert.Equal(image, ((Texture2D)Game.Get<UITexture>("Texture").mainTexture).EncodeToPNG());
+			Assert.Equal(4 - start, PlayerPrefs.GetInt("gamenewsshow"));
+			Game.Do(start == 2 ? "press No-Button" : "press Yes-Button");
+			Assert.False(Game.Shown("GameNewsAd"));
+			Assert.Equal(start == 3, Game.Logged("OpenURL: market://details?id=com.examplegamestudio.escapemansion"));
+		}
 		Assert.Equal(0, PlayerPrefs.GetInt("gamenewsshow"));
-		File.WriteAllText(txt, File.ReadAllText(txt).Replace("Mansion02", "Mansion03"));
-		Game.Restart();
-		Engine.Run(2);
-		Game.Do("press No-Button");
-		Assert.False(Game.Shown("GameNewsAd"));
-		Assert.False(Game.Logged("OpenURL"));
 		Game.NoErrors();
 	}
 

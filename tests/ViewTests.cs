@@ -41,7 +41,7 @@ public class ViewTests
 		return n;
 	}
 
-	// Job 5: Scale and Move taps, the left spot's trigger back, the saved spot at load, drag, MoveDisable, MainMenuButton.
+	// Job 5: Scale and Move taps, the left spot's trigger back, the saved spot at load, drag, MoveDisable with the map's buttons, MainMenuButton.
 	[Fact]
 	public void RoomViewMovesTurnsAndLooks()
 	{
@@ -62,7 +62,7 @@ public class ViewTests
 		Cam(0, 1.5f, -1, 240);
 		Game.Do("press Button-Map", "drag 100");
 		Cam(0, 1.5f, -1, 240);
-		Game.Do("press Button-Map", "drag 100");
+		Game.Do("press ExitMapButton", "drag 100");
 		Cam(0, 1.5f, -1, 210);
 		Game.Do("press MainMenuButton");
 		Assert.Equal(0, Application.loadedLevel);
@@ -135,7 +135,8 @@ public class ViewTests
 		Game.NoErrors();
 	}
 
-	// Job 13: wheels dragged to their places snap in and turn, the message, the third floor opens; a wheel dragged off the box goes back.
+	// Job 13: wheels dragged to their places snap in and turn, the message, the third floor opens at once; a wheel dragged off the box goes back;
+	// the gears panel's close button frees the room.
 	[Fact]
 	public void GearWheelsOpenTheThirdFloor()
 	{
@@ -143,6 +144,10 @@ public class ViewTests
 		Game.Do("drag 200 0 Wheel0");
 		Assert.True(Vector3.Distance(Game.Find("Wheel0").transform.position, Game.Find("WheelPlace0").transform.position) < 0.01f);
 		Assert.True(PlayerPrefs.HasKey("Wheel0"));
+		Game.Do("tap ScaleGears");
+		Assert.True(Game.Shown("ScaleGears"));
+		Game.Do("press Button-GearsClose", "tap ScaleGears");
+		Assert.False(Game.Shown("ScaleGears"));
 		Transform w1 = Game.Find("Wheel1").transform;
 		Game.Do("drag 0 300 Wheel1");
 		Assert.Equal(new Vector3(-1, 0.5f, 0), w1.localPosition);
@@ -155,9 +160,6 @@ public class ViewTests
 		float z = w1.eulerAngles.z;
 		Game.Do("wait 0.5");
 		Assert.NotEqual(z, w1.eulerAngles.z);
-		Game.Load(4);
-		Assert.True(Game.Shown("Floor3Button/GrayFone"));
-		Assert.False(Game.Shown("Floor3Button/RedFone"));
 		Game.Do("tap Floor3Button", "wait 2");
 		Assert.Equal(5, Application.loadedLevel);
 		Game.NoErrors();

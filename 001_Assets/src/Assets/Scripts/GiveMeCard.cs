@@ -10,7 +10,7 @@ public class GiveMeCard : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		
+		MyName = name;
 	}
 
 	void SetPlayerPrefs()
@@ -28,6 +28,7 @@ public class GiveMeCard : MonoBehaviour {
 	void GiveCard()
 	{
 		MyCard.SetActive(true); 
+		SetPlayerPrefs();
 	}
 
 	void TellMe()

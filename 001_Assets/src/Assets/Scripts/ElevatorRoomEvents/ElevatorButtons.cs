@@ -41,6 +41,7 @@ public class ElevatorButtons : MonoBehaviour {
     }
 
     void OnClick1() {
+        ThirdFloorOpen = PlayerPrefs.HasKey("ThirdFloor");
         if (MyFloorNum != 3 || ThirdFloorOpen)
         {
             // check if not the same floor of the floor you are changing

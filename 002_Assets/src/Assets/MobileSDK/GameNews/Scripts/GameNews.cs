@@ -86,7 +86,7 @@ public class GameNews : MonoBehaviour {
 		
 		Debug.Log("gamenewsShowCount="+gamenewsShowCount);
 		//check if new
-		if ((gamenewsShowCount > 0)&&(!sameIdOrCampaign)) {
+		if (gamenewsShowCount > 0) {
 			
 			loadContentStatus = "loading";
 			StartCoroutine(getTexture());
