@@ -187,7 +187,7 @@ namespace UnityEngine
 		{
 			if (c.destroyed) return;
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null && mb.isOn) { mb.isOn = false; Call(mb, "OnDisable"); }
+			if (mb != null) Disable(mb);
 			if (mb != null && mb.awoken) Call(mb, "OnDestroy");
 			c.destroyed = true;
 			if (!(c is Transform)) c.gameObject.components.Remove(c);
@@ -303,7 +303,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
 				{
 					if (after) Wake(mb);
-					else if (mb.isOn) { mb.isOn = false; Call(mb, "OnDisable"); }
+					else Disable(mb);
 				}
 		}
 
@@ -312,7 +312,12 @@ namespace UnityEngine
 			MonoBehaviour mb = b as MonoBehaviour;
 			if (mb == null) return;
 			if (mb.enabled) Wake(mb);
-			else if (mb.isOn) { mb.isOn = false; Call(mb, "OnDisable"); }
+			else Disable(mb);
+		}
+
+		static void Disable(MonoBehaviour mb)
+		{
+			if (mb.isOn) { mb.isOn = false; Call(mb, "OnDisable"); }
 		}
 
 		static void Call(MonoBehaviour mb, string name)
