@@ -433,7 +433,9 @@ public static class Levels
 		Add<ManInBar>("ManInBar", r.Events, m => { m.MyMessage = "A drink, please"; m.MyGlasses = glasses; m.MyMoney = money; }).tag = "Events";
 		Add<PoolBarman>("PoolBarman", r.Events, p => { p.BottleOfWine = wine; p.ComponentsBottles = Obj("ComponentsBottles", r.Events, null, false); p.Emerald = Item(r, "Emerald", null, false); }).tag = "Events";
 		Add<SeyMessage>("Receptionist", r.Events).tag = "Events";
-		Add<OrderDrinkInPub>(Obj("BarCounter", r.Events, "Locked"), o => o.LockedSound = Sound("LockedSound", r.Events));
+		GameObject counter = Obj("BarCounter", r.Events, "Locked");
+		Anim(counter);
+		Add<OrderDrinkInPub>(counter, o => { o.OpenAnimation = Clip("open"); o.CloseAnimation = Clip("close"); o.LockedSound = Sound("LockedSound", r.Events); });
 		GameObject poker = Obj("PokerMan", r.Events, "Events");
 		Func<string, GameObject> card = n =>
 		{

@@ -64,6 +64,10 @@ public class PubTests
 		Assert.Equal(T("MSG_RECEPTION"), Game.Text("PopupMessage/Label"));
 		Game.Do("tap BarCounter");
 		Assert.True(Game.Logged("Sound: LockedSound"));
+		Game.Find("BarCounter").SendMessage("OnOpen", "Item_BarMoney"); // as an item dropped on it
+		Game.Do("wait 1");
+		Assert.Equal("open", Anim("BarCounter"));
+		Assert.Equal(1, PlayerPrefs.GetInt("BarCounterPubLOCK"));
 		Game.Do("tap DiscoGuard");
 		Assert.Equal(T("MSG_DISCO"), Game.Text("PopupMessage/Label"));
 		Assert.Null(Anim("DiscoDoor"));

@@ -18,7 +18,7 @@ public class OpenItem : MonoBehaviour {
 	public Animation MyAnim;
 
 	// Use this for initialization
-	void Start () {
+	protected void Start () {
 		MyAnim = GetComponent<Animation>();
 		// Setting my name - it's set from old index with the subfolder name
 		MyName = name + SetRoomsEventsName.RoomName;

@@ -3,8 +3,8 @@ using UnityEngine;
 public class OrderDrinkInPub : OpenItem {
 	
 	// Use this for initialization
-	void Start () {
-		
+	new void Start () {
+		base.Start();
 	}
 	
 	 void Update(){
