@@ -244,11 +244,13 @@ public static class Levels
 		return Add<Animation>(go);
 	}
 
-	static GameObject Lock(Room r, string name, string tag, GameObject inside = null, GameObject younger = null)
+	static GameObject Lock(Room r, string name, string tag, GameObject inside = null, GameObject younger = null) { return Lock<OpenItem>(r, name, tag, inside, younger); }
+
+	static GameObject Lock<T>(Room r, string name, string tag, GameObject inside = null, GameObject younger = null) where T : OpenItem
 	{
 		GameObject go = Obj(name, r.Events, tag);
 		Anim(go);
-		Add<OpenItem>(go, o => { o.OpenAnimation = Clip("open"); o.CloseAnimation = Clip("close"); o.MyInsideItem = inside; o.YangerItem = younger; o.UnlockDelay = 0.5f; o.LockedSound = Sound("LockedSound", go); });
+		Add<T>(go, o => { o.OpenAnimation = Clip("open"); o.CloseAnimation = Clip("close"); o.MyInsideItem = inside; o.YangerItem = younger; o.UnlockDelay = 0.5f; o.LockedSound = Sound("LockedSound", go); });
 		return go;
 	}
 
@@ -433,9 +435,7 @@ public static class Levels
 		Add<ManInBar>("ManInBar", r.Events, m => { m.MyMessage = "A drink, please"; m.MyGlasses = glasses; m.MyMoney = money; }).tag = "Events";
 		Add<PoolBarman>("PoolBarman", r.Events, p => { p.BottleOfWine = wine; p.ComponentsBottles = Obj("ComponentsBottles", r.Events, null, false); p.Emerald = Item(r, "Emerald", null, false); }).tag = "Events";
 		Add<SeyMessage>("Receptionist", r.Events).tag = "Events";
-		GameObject counter = Obj("BarCounter", r.Events, "Locked");
-		Anim(counter);
-		Add<OrderDrinkInPub>(counter, o => { o.OpenAnimation = Clip("open"); o.CloseAnimation = Clip("close"); o.LockedSound = Sound("LockedSound", r.Events); });
+		Lock<OrderDrinkInPub>(r, "BarCounter", "Locked");
 		GameObject poker = Obj("PokerMan", r.Events, "Events");
 		Func<string, GameObject> card = n =>
 		{
