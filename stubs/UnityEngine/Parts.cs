@@ -17,7 +17,7 @@ namespace UnityEngine
 
 	public class AnimationClip : Object
 	{
-		public float length = 1f;
+		public float length = 1f; // set by the host's scene: the stand-in has no keyframes to measure it from
 	}
 
 	public class AnimationState
