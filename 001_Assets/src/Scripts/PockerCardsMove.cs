@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// moving the pocker cards to some place message from parent FlipObject.cs script
+// moving the pocker cards to some place message from parent FlipItem.cs script
 public class PockerCardsMove : MonoBehaviour {
 
 	public Transform MyEndPos;
