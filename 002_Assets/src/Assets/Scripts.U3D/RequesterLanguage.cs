@@ -7,11 +7,7 @@ public class RequesterLanguage : UnityEngine.MonoBehaviour
 {
     private UnityEngine.GameObject returnGO;
 
-    private string returnFunc;
-    
-    public RequesterLanguage() {
-        returnFunc = string.Empty;
-    }
+    private string returnFunc = string.Empty;
     
     public UnityEngine.GameObject requesterGO;
     
@@ -140,9 +136,5 @@ public class RequesterLanguage : UnityEngine.MonoBehaviour
         requesterGO.SetActive(false);
         this.gameObject.transform.localScale = new UnityEngine.Vector3(1.0f, 1.0f, 1.0f);
         languageButtonGO.SetActive(true);
-    }
-    
-    public virtual void Main()
-    {
     }
 }

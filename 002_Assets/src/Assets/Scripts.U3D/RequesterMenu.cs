@@ -8,15 +8,11 @@ public class RequesterMenu : UnityEngine.MonoBehaviour
 {
     private UnityEngine.GameObject returnGO;
 
-    private string returnFunc;
+    private string returnFunc = string.Empty;
 
     private UnityEngine.GameObject[] menuGO;
 
     private string[] menuNames;
-    
-    public RequesterMenu() {
-        returnFunc = string.Empty;
-    }
     
     public UnityEngine.GameObject requesterGO;
     
@@ -144,9 +140,5 @@ public class RequesterMenu : UnityEngine.MonoBehaviour
     public virtual void endCloseRequester()
     {
         requesterGO.SetActive(false);
-    }
-    
-    public virtual void Main()
-    {
     }
 }

@@ -7,12 +7,8 @@ public class RequesterYN : UnityEngine.MonoBehaviour
 {
     private UnityEngine.GameObject returnGO;
 
-    private string returnFunc;
+    private string returnFunc = string.Empty;
 
-    public RequesterYN() {
-        returnFunc = string.Empty;
-    }
-    
     public UnityEngine.GameObject requesterGO;
     
     public UILabel headerText;
@@ -79,9 +75,5 @@ public class RequesterYN : UnityEngine.MonoBehaviour
     public virtual void endCloseRequester()
     {
         requesterGO.SetActive(false);
-    }
-    
-    public virtual void Main()
-    {
     }
 }

@@ -8,9 +8,6 @@ public class TutorialDrag : UnityEngine.MonoBehaviour
 {
     private UnityEngine.Transform MainCamera;
 
-    public TutorialDrag() {
-    }
-    
     private System.Collections.Hashtable param;
     
     public virtual void Start()
@@ -59,9 +56,5 @@ public class TutorialDrag : UnityEngine.MonoBehaviour
             tmp4.Add("Info", I2.Loc.LocalizationManager.GetTermTranslation("TUT_7"));
             UnityEngine.GameObject.Find("Panel-RequesterInfoOK").SendMessage("open", param);
         }
-    }
-    
-    public virtual void Main()
-    {
     }
 }

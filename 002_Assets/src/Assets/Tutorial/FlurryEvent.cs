@@ -2,11 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class FlurryEvent : MonoBehaviour {
-	public string eventName;
-	
-	public FlurryEvent() {
-		eventName = string.Empty;
-	}
+	public string eventName = string.Empty;
 	
 	public virtual void Start() {
 

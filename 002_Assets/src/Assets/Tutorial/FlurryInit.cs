@@ -3,13 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public class FlurryInit : MonoBehaviour {
 	
-	public string ios_Key;
-	public string android_Key;
-		
-	public FlurryInit() {
-		ios_Key = string.Empty;
-		android_Key = string.Empty;
-	}
+	public string ios_Key = string.Empty;
+	public string android_Key = string.Empty;
 	
 	public virtual void Start() {
 		

@@ -5,11 +5,7 @@ using System;
 [Serializable]
 public class SM_destroyThisTimed : MonoBehaviour {
 	
-	public float destroyTime;
-	
-	public SM_destroyThisTimed (){
-		destroyTime = 5;
-	}
+	public float destroyTime = 5;
 	
 	public void Start () {
 		Destroy(gameObject, destroyTime);

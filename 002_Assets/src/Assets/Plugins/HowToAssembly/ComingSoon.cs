@@ -17,8 +17,4 @@ public class ComingSoon : MonoBehaviour
         Hashtable st = hashtable;
         UnityEngine.GameObject.Find("Panel-RequesterInfoOK").SendMessage("open", st);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -8,8 +8,4 @@ public class DontDestroy : MonoBehaviour
     {
         UnityEngine.Object.DontDestroyOnLoad(gameObject);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -131,8 +131,4 @@ public class tsAdMob : MonoBehaviour
         UnityEngine.GameObject.Find("AdController").SendMessage("adDone", SendMessageOptions.DontRequireReceiver);
         cacheInterstitials();
     }
-
-    public virtual void Main()
-    {
-    }
 }

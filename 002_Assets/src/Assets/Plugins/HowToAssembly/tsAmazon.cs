@@ -1,11 +1,4 @@
 [System.Serializable]
 public class tsAmazon : UnityEngine.MonoBehaviour
 {
-    public tsAmazon()
-    {
-    }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -116,8 +116,4 @@ public class tsChartBoost : MonoBehaviour
             AdController.chartBoostReady = false;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

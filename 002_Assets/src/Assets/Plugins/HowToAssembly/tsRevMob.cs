@@ -1,11 +1,4 @@
 [System.Serializable]
 public class tsRevMob : UnityEngine.MonoBehaviour
 {
-    public tsRevMob()
-    {
-    }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -1,11 +1,4 @@
 [System.Serializable]
 public class tsUnibill : UnityEngine.MonoBehaviour
 {
-    public tsUnibill()
-    {
-    }
-
-    public virtual void Main()
-    {
-    }
 }

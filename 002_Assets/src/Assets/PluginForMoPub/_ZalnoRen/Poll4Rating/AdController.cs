@@ -851,7 +851,4 @@ public virtual void setLabelText(string objectName,string myText){
 
 	
 }
-	public virtual void Main ()
-	{	
-	}
 }
