@@ -40,20 +40,19 @@ public class RequesterLanguage : UnityEngine.MonoBehaviour
         UnityEngine.GameObject spriteBG = UnityEngine.GameObject.Find("RequesterLanguage/Sprite-BG");
         if ((!RuntimeServices.EqualityOperator(@params["Width"], null) && !(spriteBG == null)))
         {
-            ((UIWidget)(((UISprite)(spriteBG.GetComponent(typeof(UISprite)))))).width = RuntimeServices.UnboxInt32(@params["Width"]);
+            ((UISprite)(spriteBG.GetComponent(typeof(UISprite)))).width = RuntimeServices.UnboxInt32(@params["Width"]);
         }
         if ((!RuntimeServices.EqualityOperator(@params["Height"], null) && !(spriteBG == null)))
         {
-            ((UIWidget)(((UISprite)(spriteBG.GetComponent(typeof(UISprite)))))).height = RuntimeServices.UnboxInt32(@params["Height"]);
+            ((UISprite)(spriteBG.GetComponent(typeof(UISprite)))).height = RuntimeServices.UnboxInt32(@params["Height"]);
         }
         this.gameObject.transform.localScale = new UnityEngine.Vector3(0.1f, 0.1f, 0.1f);
-        UnityEngine.GameObject gameObjectReference = this.gameObject;
         Boo.Lang.Hash itweenParams = new Boo.Lang.Hash();
         itweenParams.Add("scale", (new UnityEngine.Vector3(1.0f, 1.0f, 1.0f)));
         itweenParams.Add("time", (0.6f));
         itweenParams.Add("islocal", true);
         itweenParams.Add("easetype", "easeOutBack");
-        iTween.ScaleTo(gameObjectReference, itweenParams);
+        iTween.ScaleTo(this.gameObject, itweenParams);
     }
     
     public virtual void en()
@@ -120,7 +119,6 @@ public class RequesterLanguage : UnityEngine.MonoBehaviour
     
     public virtual void closeRequester()
     {
-        UnityEngine.GameObject gameObjectReference = this.gameObject;
         Boo.Lang.Hash itweenParams = new Boo.Lang.Hash();
         itweenParams.Add("scale", (new UnityEngine.Vector3(0.1f, 0.1f, 0.1f)));
         itweenParams.Add("time", (0.3f));
@@ -128,7 +126,7 @@ public class RequesterLanguage : UnityEngine.MonoBehaviour
         itweenParams.Add("easetype", "easeInQuad");
         itweenParams.Add("oncompletetarget", this.gameObject);
         itweenParams.Add("oncomplete", "endCloseRequester");
-        iTween.ScaleTo(gameObjectReference, itweenParams);
+        iTween.ScaleTo(this.gameObject, itweenParams);
     }
     
     public virtual void endCloseRequester()

@@ -57,21 +57,20 @@ public class RequesterMenu : UnityEngine.MonoBehaviour
         UnityEngine.GameObject spriteBG = UnityEngine.GameObject.Find("RequesterMenu/Sprite-BG");
         if ((!RuntimeServices.EqualityOperator(@params["Width"], null) && !(spriteBG == null)))
         {
-            ((UIWidget)(((UISprite)(spriteBG.GetComponent(typeof(UISprite)))))).width = RuntimeServices.UnboxInt32(@params["Width"]);
+            ((UISprite)(spriteBG.GetComponent(typeof(UISprite)))).width = RuntimeServices.UnboxInt32(@params["Width"]);
         }
         int h = (200 + (60 * (tokens.Length - 2)));
         if ((spriteBG != null))
         {
-            ((UIWidget)(((UISprite)(spriteBG.GetComponent(typeof(UISprite)))))).height = h;
+            ((UISprite)(spriteBG.GetComponent(typeof(UISprite)))).height = h;
         }
         this.gameObject.transform.localScale = new UnityEngine.Vector3(0.1f, 0.1f, 0.1f);
-        UnityEngine.GameObject gameObjectReference = this.gameObject;
         Boo.Lang.Hash itweenParams = new Boo.Lang.Hash();
         itweenParams.Add("scale", (new UnityEngine.Vector3(1.0f, 1.0f, 1.0f)));
         itweenParams.Add("time", (0.6f));
         itweenParams.Add("islocal", true);
         itweenParams.Add("easetype", "easeOutBack");
-        iTween.ScaleTo(gameObjectReference, itweenParams);
+        iTween.ScaleTo(this.gameObject, itweenParams);
     }
     
     public virtual void menu0Pressed()
@@ -126,7 +125,6 @@ public class RequesterMenu : UnityEngine.MonoBehaviour
     
     public virtual void closeRequester()
     {
-        UnityEngine.GameObject gameObjectReference = this.gameObject;
         Boo.Lang.Hash itweenParams = new Boo.Lang.Hash();
         itweenParams.Add("scale", (new UnityEngine.Vector3(0.1f, 0.1f, 0.1f)));
         itweenParams.Add("time", (0.3f));
@@ -134,7 +132,7 @@ public class RequesterMenu : UnityEngine.MonoBehaviour
         itweenParams.Add("easetype", "easeInQuad");
         itweenParams.Add("oncompletetarget", this.gameObject);
         itweenParams.Add("oncomplete", "endCloseRequester");
-        iTween.ScaleTo(gameObjectReference, itweenParams);
+        iTween.ScaleTo(this.gameObject, itweenParams);
     }
     
     public virtual void endCloseRequester()

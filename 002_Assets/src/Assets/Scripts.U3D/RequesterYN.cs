@@ -30,13 +30,12 @@ public class RequesterYN : UnityEngine.MonoBehaviour
         returnFunc = ((string)(RuntimeServices.Coerce(@params["Func"], typeof(string))));
         requesterGO.SetActive(true);
         this.gameObject.transform.localScale = new UnityEngine.Vector3(0.1f, 0.1f, 0.1f);
-        UnityEngine.GameObject gameObjectReference = this.gameObject;
         Boo.Lang.Hash itweenParams = new Boo.Lang.Hash();
         itweenParams.Add("scale", (new UnityEngine.Vector3(1.0f, 1.0f, 1.0f)));
         itweenParams.Add("time", (0.6f));
         itweenParams.Add("islocal", true);
         itweenParams.Add("easetype", "easeOutBack");
-        iTween.ScaleTo(gameObjectReference, itweenParams);
+        iTween.ScaleTo(this.gameObject, itweenParams);
     }
     
     public virtual void buttonYesPressed()
@@ -61,7 +60,6 @@ public class RequesterYN : UnityEngine.MonoBehaviour
     
     public virtual void closeRequester()
     {
-        UnityEngine.GameObject gameObjectReference = this.gameObject;
         Boo.Lang.Hash itweenParams = new Boo.Lang.Hash();
         itweenParams.Add("scale", (new UnityEngine.Vector3(0.1f, 0.1f, 0.1f)));
         itweenParams.Add("time", (0.3f));
@@ -69,7 +67,7 @@ public class RequesterYN : UnityEngine.MonoBehaviour
         itweenParams.Add("easetype", "easeInQuad");
         itweenParams.Add("oncompletetarget", this.gameObject);
         itweenParams.Add("oncomplete", "endCloseRequester");
-        iTween.ScaleTo(gameObjectReference, itweenParams);
+        iTween.ScaleTo(this.gameObject, itweenParams);
     }
     
     public virtual void endCloseRequester()

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class TutorialDrag : UnityEngine.MonoBehaviour
@@ -17,7 +16,7 @@ public class TutorialDrag : UnityEngine.MonoBehaviour
     
     public virtual void OnDragMain(DragGesture gesture)
     {
-        if ((((Gesture)(gesture)).Selection != null 
+        if ((gesture.Selection != null 
                     && (GameFunctions.tutorial > -1)))
         {
             float cam = MainCamera.eulerAngles.y;
@@ -26,10 +25,9 @@ public class TutorialDrag : UnityEngine.MonoBehaviour
                         && (cam < 270))))
             {
                 this.setTutorial(5);
-                Boo.Lang.Hash tmp0;
-                param = (tmp0 = new Boo.Lang.Hash());
-                tmp0.Add("Header", "Tutorial (5/9)");
-                tmp0.Add("Info", I2.Loc.LocalizationManager.GetTermTranslation("TUT_5"));
+                param = new Boo.Lang.Hash();
+                param.Add("Header", "Tutorial (5/9)");
+                param.Add("Info", I2.Loc.LocalizationManager.GetTermTranslation("TUT_5"));
                 UnityEngine.GameObject.Find("Panel-RequesterInfoOK").SendMessage("open", param);
             }
         }
@@ -45,15 +43,14 @@ public class TutorialDrag : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator inventoryItemUsed(string name)
     {
-        UnityEngine.Debug.Log(RuntimeServices.Coerce("inventoryItemUsed: " + RuntimeServices.Coerce(name, typeof(string)), typeof(string)));
+        UnityEngine.Debug.Log("inventoryItemUsed: " + name);
         if ((name == "FSKey1"))
         {
             yield return new UnityEngine.WaitForSeconds(1.5f);
             this.setTutorial(7);
-            Boo.Lang.Hash tmp4;
-            param = (tmp4 = new Boo.Lang.Hash());
-            tmp4.Add("Header", "Tutorial (7/9)");
-            tmp4.Add("Info", I2.Loc.LocalizationManager.GetTermTranslation("TUT_7"));
+            param = new Boo.Lang.Hash();
+            param.Add("Header", "Tutorial (7/9)");
+            param.Add("Info", I2.Loc.LocalizationManager.GetTermTranslation("TUT_7"));
             UnityEngine.GameObject.Find("Panel-RequesterInfoOK").SendMessage("open", param);
         }
     }

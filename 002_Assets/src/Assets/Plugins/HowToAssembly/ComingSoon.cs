@@ -14,7 +14,6 @@ public class ComingSoon : MonoBehaviour
         hashtable.Add("Width", 700);
         hashtable.Add("Height", 400);
         hashtable.Add("Info", LocalizationManager.GetTermTranslation("MM_COMING_SOON_INFO") + " '" + LocalizationManager.GetTermTranslation("MM_MOREGAMES") + "'");
-        Hashtable st = hashtable;
-        UnityEngine.GameObject.Find("Panel-RequesterInfoOK").SendMessage("open", st);
+        UnityEngine.GameObject.Find("Panel-RequesterInfoOK").SendMessage("open", hashtable);
     }
 }

@@ -158,8 +158,7 @@ public class GameNews : MonoBehaviour {
 	
 	public virtual void showEffect() {
 		
-		GameObject effectPrefab;
-		effectPrefab = Instantiate(holyEffectPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		Instantiate(holyEffectPrefab, Vector3.zero, Quaternion.identity);
 		
 	}
 	
@@ -174,8 +173,8 @@ public class GameNews : MonoBehaviour {
 		float wwwAdTimeoutSec = 15;
 		string configText = string.Empty;
 		string tmp = string.Empty;
-		int pos1 = new int();
-		int pos2 = new int();
+		int pos1 = 0;
+		int pos2 = 0;
 		bool wwwTimeout = false;
 		while (!www.isDone) {
 			if ((!string.IsNullOrEmpty(www.error)) || (Time.realtimeSinceStartup - wwwAdStartTime > wwwAdTimeoutSec)) {
