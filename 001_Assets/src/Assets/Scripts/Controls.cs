@@ -185,31 +185,31 @@ public class Controls : MonoBehaviour {
     //--------------------------------------------------------------
 
     void OnTapMain(TapGesture gesture) {       
-		bool vorki=false;
+		bool tapAllowed=false;
 		if(tut>-1){
 			if(gesture.Selection!=null && !GUIPressed){
 				Debug.Log ("Clicked: "+gesture.Selection.name);
 				if(tut==1 && gesture.Selection.name=="ScaleTV"){
-					vorki=true;
+					tapAllowed=true;
 				}
 				if(tut==2 || tut==3){
 					if(gesture.Selection.name=="FSKey1"){
-						vorki=true;
+						tapAllowed=true;
 					}
 				}
 				 if(tut==5 && gesture.Selection.name=="ScaleBadDrawersR"){
-				     vorki=true;
+				     tapAllowed=true;
 				 }
 				if(tut==7 || tut==8){
 					if(gesture.Selection.name=="FSPassword5959" || gesture.Selection.name=="ScaleBadDrawersR"){
-						vorki=true;
+						tapAllowed=true;
 					}
 				}
 			}
 		}else{
-			vorki=true;
+			tapAllowed=true;
 		}
-		if(vorki){
+		if(tapAllowed){
         if (gesture.Selection != null && GUIPressed == false) {           
             string TagName = gesture.Selection.tag;
             string nameOfClick = gesture.Selection.name;

@@ -115,9 +115,9 @@ public class ControlsCorridor : MonoBehaviour {
     void OnTapGUI(TapGesture gesture)
     {
         if (gesture.Selection != null) {                       
-            string Selection = gesture.Selection.tag;
-            string nameOfDraggable = gesture.Selection.name;
-		switch (nameOfDraggable) { //Need some second variable for not freezing
+            string GuiTag = gesture.Selection.tag;
+            string nameOfClick = gesture.Selection.name;
+		switch (nameOfClick) { //Need some second variable for not freezing
            case "ExitMapButton":                
 			   Invoke("MapOnOff",0.5f);
               break;
@@ -127,13 +127,13 @@ public class ControlsCorridor : MonoBehaviour {
                 break;
 		}
 
-        switch (Selection) {
+        switch (GuiTag) {
             case "Numbers":
-                CodingKeys.SendMessage("OnClickNumbers", nameOfDraggable);
+                CodingKeys.SendMessage("OnClickNumbers", nameOfClick);
                 break;
 
             case "NotNumbers":
-               CodingKeys.SendMessage("OnClickButtons", nameOfDraggable);
+               CodingKeys.SendMessage("OnClickButtons", nameOfClick);
                 break;
 
             case "MainItemsMenu" :

@@ -85,18 +85,18 @@ public class Hints : MonoBehaviour
 		{
 			// Show the panel
 			int tmpPos = 0;
-			Vector3 tmpScale = panel.transform.localPosition;
-			tmpScale.y = tmpPos;
-			panel.transform.localPosition = tmpScale;
+			Vector3 tmpPosition = panel.transform.localPosition;
+			tmpPosition.y = tmpPos;
+			panel.transform.localPosition = tmpPosition;
 			showHideFingerGestures(false);
 		}
 		else
 		{
 			// Hide the panel
 			int tmpPos = -5000;
-			Vector3 tmpScale = panel.transform.localPosition;
-			tmpScale.y = tmpPos;
-			panel.transform.localPosition = tmpScale;
+			Vector3 tmpPosition = panel.transform.localPosition;
+			tmpPosition.y = tmpPos;
+			panel.transform.localPosition = tmpPosition;
 			showHideFingerGestures(true);
 		}	
 	}
@@ -208,9 +208,9 @@ public class Hints : MonoBehaviour
 	{
 		GameObject panel =  GameObject.Find("Panel-HintsRequester");
 		int tmpPos = 0;
-		Vector3 tmpScale = panel.transform.localPosition;
-		tmpScale.y = tmpPos;
-		panel.transform.localPosition = tmpScale;
+		Vector3 tmpPosition = panel.transform.localPosition;
+		tmpPosition.y = tmpPos;
+		panel.transform.localPosition = tmpPosition;
 
 		string m = I2.Loc.LocalizationManager.GetTermTranslation("HINT_USE");
 		m = m.Replace("9", ""+hints);
@@ -225,9 +225,9 @@ public class Hints : MonoBehaviour
 	{
 		GameObject panel =  GameObject.Find("Panel-HintsRequester");
 		int tmpPos = -5000;
-		Vector3 tmpScale = panel.transform.localPosition;
-		tmpScale.y = tmpPos;
-		panel.transform.localPosition = tmpScale;
+		Vector3 tmpPosition = panel.transform.localPosition;
+		tmpPosition.y = tmpPos;
+		panel.transform.localPosition = tmpPosition;
 		showHideFingerGestures(true);
 	}
 			
@@ -256,9 +256,9 @@ public class Hints : MonoBehaviour
 	{
 		GameObject obj = GameObject.Find("Panel-loading");
 		int tmpPos = 0;
-		Vector3 tmpScale = obj.transform.localPosition;
-		tmpScale.y = tmpPos;
-		obj.transform.localPosition = tmpScale;
+		Vector3 tmpPosition = obj.transform.localPosition;
+		tmpPosition.y = tmpPos;
+		obj.transform.localPosition = tmpPosition;
 		
 
 		float mytimer = Time.realtimeSinceStartup + 3;
@@ -273,9 +273,9 @@ public class Hints : MonoBehaviour
 		yield return new WaitForSeconds(2.5f);
 		
 		int tmpPosX = -5000;
-		Vector3 tmpScaleX = GameObject.Find("Panel-loading").transform.localPosition;
-		tmpScaleX.y = tmpPosX;
-		GameObject.Find("Panel-loading").transform.localPosition = tmpScaleX;
+		Vector3 tmpPositionX = GameObject.Find("Panel-loading").transform.localPosition;
+		tmpPositionX.y = tmpPosX;
+		GameObject.Find("Panel-loading").transform.localPosition = tmpPositionX;
 	}
 	
 	public virtual void disableBanner()

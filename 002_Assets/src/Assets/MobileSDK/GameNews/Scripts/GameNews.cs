@@ -124,21 +124,21 @@ public class GameNews : MonoBehaviour {
 
 		
 		if (yesButton != string.Empty) {
-			UILabel yes = (UILabel) GameObject.Find ("GameNewsAd/Buttons/Yes-Button/Label").GetComponent(typeof(UILabel));
-			yes.text = yesButton;
+			UILabel label = (UILabel) GameObject.Find ("GameNewsAd/Buttons/Yes-Button/Label").GetComponent(typeof(UILabel));
+			label.text = yesButton;
 		}
 		if (noButton != string.Empty)  {
-			UILabel yes = (UILabel) GameObject.Find ("GameNewsAd/Buttons/No-Button/Label").GetComponent(typeof(UILabel));
-			yes.text = noButton;
+			UILabel label = (UILabel) GameObject.Find ("GameNewsAd/Buttons/No-Button/Label").GetComponent(typeof(UILabel));
+			label.text = noButton;
 		}
 		if (gamenewsTitle != string.Empty) {
-			UILabel yes = (UILabel) GameObject.Find ("GameNewsAd/Icon+Description/Label-Title").GetComponent(typeof(UILabel));
-			yes.text = gamenewsTitle;
+			UILabel label = (UILabel) GameObject.Find ("GameNewsAd/Icon+Description/Label-Title").GetComponent(typeof(UILabel));
+			label.text = gamenewsTitle;
 		}
 		if (gamenewsDescription != string.Empty) {
 			gamenewsDescription = gamenewsDescription.Replace("\\n", "\n");
-			UILabel yes = (UILabel) GameObject.Find ("GameNewsAd/Icon+Description/Label-Description").GetComponent(typeof(UILabel));
-			yes.text = gamenewsDescription;
+			UILabel label = (UILabel) GameObject.Find ("GameNewsAd/Icon+Description/Label-Description").GetComponent(typeof(UILabel));
+			label.text = gamenewsDescription;
 		}
 		
 		GameObject myObj = GameObject.Find("GameNewsAd/Icon+Description/Texture");
