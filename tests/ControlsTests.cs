@@ -13,7 +13,7 @@ public class ControlsTests
 
 	static string Played(string name) { return Game.Get<Animation>(name).LastPlayed; }
 
-	// Jobs 5, 10: a tap that Controls receives reaches OnClick1 (the wardrobe opens); its state comes back after a restart.
+	// a tap that Controls receives reaches OnClick1 (the wardrobe opens); its state comes back after a restart.
 	[Fact]
 	public void TapOpensWardrobeAndItStaysOpen()
 	{
@@ -31,7 +31,7 @@ public class ControlsTests
 		Game.NoErrors();
 	}
 
-	// Job 11: C clears the keypad's screen and count by Invoke, so a full code still fits after it.
+	// C clears the keypad's screen and count by Invoke, so a full code still fits after it.
 	[Fact]
 	public void KeypadClearResetsScreenAndCount()
 	{
@@ -46,7 +46,7 @@ public class ControlsTests
 		Game.NoErrors();
 	}
 
-	// Job 5: a main-view tap is ignored while a GUI press is on (a finger on an item of the bar), the next one counts.
+	// a main-view tap is ignored while a GUI press is on (a finger on an item of the bar), the next one counts.
 	[Fact]
 	public void MainTapIgnoredWhileGuiPressed()
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 public class EndTests
 {
-	// Job 28: the helicopter flies up, away and turns; progress is reset; level 31 shows the game-over screen and its buttons work.
+	// the helicopter flies up, away and turns; progress is reset; level 31 shows the game-over screen and its buttons work.
 	[Fact]
 	public void HelicopterFliesToTheGameOverScreen()
 	{
@@ -32,7 +32,7 @@ public class EndTests
 		Game.NoErrors();
 	}
 
-	// Job 29: resetPlayerPrefs (from the menu's new game) keeps exactly the keys it lists, with their values, and drops the rest.
+	// resetPlayerPrefs (from the menu's new game) keeps exactly the keys it lists, with their values, and drops the rest.
 	[Fact]
 	public void ResetPlayerPrefsKeepsExactlyItsKeys()
 	{

@@ -13,7 +13,7 @@ public class ItemTests
 	static float Y(string n) { return Game.Find(n).transform.localPosition.y; }
 	static Vector3 At(string n) { return Game.Find(n).transform.position; }
 
-	// Job 7: a tapped item flies to the camera, grows and turns; tapped again it goes into the bar, remembered.
+	// a tapped item flies to the camera, grows and turns; tapped again it goes into the bar, remembered.
 	[Fact]
 	public void TakenItemGoesIntoTheBar()
 	{
@@ -37,7 +37,7 @@ public class ItemTests
 		Game.NoErrors();
 	}
 
-	// Job 8: FSKey1 opens the bed drawer, not another lock; all comes back after a restart; then taps close and open it.
+	// FSKey1 opens the bed drawer, not another lock; all comes back after a restart; then taps close and open it.
 	[Fact]
 	public void KeyOpensItsDrawerOnly()
 	{
@@ -74,7 +74,7 @@ public class ItemTests
 		Game.NoErrors();
 	}
 
-	// Job 9: the locked exit door blinks red; FSKey2 turns it green, opens it, the camera goes out, the corridor loads with an ad.
+	// the locked exit door blinks red; FSKey2 turns it green, opens it, the camera goes out, the corridor loads with an ad.
 	[Fact]
 	public void ExitDoorLeadsOutWithItsKey()
 	{
@@ -106,7 +106,7 @@ public class ItemTests
 		Game.NoErrors();
 	}
 
-	// Job 10: the wardrobe opens and closes on taps, remembered; the elevator doors open once the fuse opens their panel.
+	// the wardrobe opens and closes on taps, remembered; the elevator doors open once the fuse opens their panel.
 	[Fact]
 	public void FlipItemsOpenCloseAndFollowTheirOlderItem()
 	{
@@ -129,7 +129,7 @@ public class ItemTests
 		Game.NoErrors();
 	}
 
-	// Job 18: hints for the next item: asked with the count, shown on the map, free again, and the purchase panel when none is left.
+	// hints for the next item: asked with the count, shown on the map, free again, and the purchase panel when none is left.
 	[Fact]
 	public void HintShowsTheNextItemOnTheMap()
 	{
@@ -165,7 +165,7 @@ public class ItemTests
 		Game.NoErrors();
 	}
 
-	// Job 21 and the corridor's item bar: the map's buttons open and close it at my room or spot on my floor; Button-Items shows and hides the bar.
+	// the map's buttons open and close the map at my room or spot on my floor; Button-Items shows and hides the corridor's item bar.
 	[Fact]
 	public void MapShowsWhereIAm()
 	{

@@ -9,7 +9,7 @@ public class LockTests
 
 	static void Place(string gem) { Game.Do("tap " + gem, "wait 1", "tap " + gem, "wait 1", "drop " + gem + " Stone" + gem, "wait 1"); }
 
-	// Job 11: the safe's keypad; 5959 says Right, opens the safe, uses FSPassword5959, and it stays open after a restart.
+	// the safe's keypad; 5959 says Right, opens the safe, uses FSPassword5959, and it stays open after a restart.
 	[Fact]
 	public void SafeOpensWithItsCodeAndStaysOpen()
 	{
@@ -35,7 +35,7 @@ public class LockTests
 		Game.NoErrors();
 	}
 
-	// Job 11: a wrong code resets the screen and leaves the safe locked; C clears; Off closes the keypad.
+	// a wrong code resets the screen and leaves the safe locked; C clears; Off closes the keypad.
 	[Fact]
 	public void KeypadWrongCodeClearAndOff()
 	{
@@ -57,7 +57,7 @@ public class LockTests
 		Game.NoErrors();
 	}
 
-	// Job 16: each gem placed shows, is used and remembered; two leave the chest shut, the third opens it with HelicopterKey.
+	// each gem placed shows, is used and remembered; two leave the chest shut, the third opens it with HelicopterKey.
 	[Fact]
 	public void ChestOpensWithAllThreeGems()
 	{

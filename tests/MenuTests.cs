@@ -12,7 +12,7 @@ public class MenuTests
 		Game.Restart();
 	}
 
-	// Job 2: new game from the first menu: progress reset, the ship sails, level 2 after ~11 s.
+	// new game from the first menu: progress reset, the ship sails, level 2 after ~11 s.
 	[Fact]
 	public void NewGameResetsAndSailsToTheCabin()
 	{
@@ -31,7 +31,7 @@ public class MenuTests
 		Game.NoErrors();
 	}
 
-	// Job 2: continue from the second menu loads the saved "Scene".
+	// continue from the second menu loads the saved "Scene".
 	[Fact]
 	public void ContinueLoadsTheSavedLevel()
 	{
@@ -43,7 +43,7 @@ public class MenuTests
 		Game.NoErrors();
 	}
 
-	// Jobs 2, 30: new game from the second menu asks Yes/No; No shows the menu again, Yes starts at level 2.
+	// new game from the second menu asks Yes/No; No shows the menu again, Yes starts at level 2.
 	[Fact]
 	public void SecondMenuAsksBeforeANewGame()
 	{
@@ -63,7 +63,7 @@ public class MenuTests
 		Game.NoErrors();
 	}
 
-	// Job 2: more games, and the fan button opens the fan requester whose buttons open the fan pages.
+	// more games, and the fan button opens the fan requester whose buttons open the fan pages.
 	[Fact]
 	public void FanButtonOpensTheFanPages()
 	{
@@ -82,7 +82,7 @@ public class MenuTests
 		Game.NoErrors();
 	}
 
-	// Job 3: the older menu: start lights its button on finger down, the ship sails, level 2 loads.
+	// the older menu: start lights its button on finger down, the ship sails, level 2 loads.
 	[Fact]
 	public void OldMenuStartSailsToTheCabin()
 	{
@@ -102,7 +102,7 @@ public class MenuTests
 		Game.NoErrors();
 	}
 
-	// Job 3: the older menu for a player with progress: reset asks yes/no, no goes back, continue loads the saved level, yes starts over.
+	// the older menu for a player with progress: reset asks yes/no, no goes back, continue loads the saved level, yes starts over.
 	[Fact]
 	public void OldMenuResetAndContinue()
 	{
@@ -127,7 +127,7 @@ public class MenuTests
 		Game.NoErrors();
 	}
 
-	// Job 4: a language picked sets flag, label and "Lang", later texts come in it, level 0 restores it.
+	// a language picked sets flag, label and "Lang", later texts come in it, level 0 restores it.
 	[Fact]
 	public void LanguagePickIsUsedAndRestored()
 	{

@@ -4,7 +4,7 @@ using static ItemTests;
 
 public class PubTests
 {
-	// Job 10: drawer 108 tapped open: its card giver tells about the wallet and gives it, once.
+	// drawer 108 tapped open: its card giver tells about the wallet and gives it, once.
 	[Fact]
 	public void OpenedDrawerGivesTheWallet()
 	{
@@ -21,7 +21,7 @@ public class PubTests
 		Game.NoErrors();
 	}
 
-	// Job 14: the poker player asks for money, deals for FSMoney, offers a new card, wins and gives the gold card, remembered.
+	// the poker player asks for money, deals for FSMoney, offers a new card, wins and gives the gold card, remembered.
 	[Fact]
 	public void PokerForMoneyGivesTheGoldCard()
 	{
@@ -46,7 +46,7 @@ public class PubTests
 		Game.NoErrors();
 	}
 
-	// Job 15: the man at the bar trades the tool for glasses and money, the barman wine for money and shows his bottles; the guard wants the gold card.
+	// the man at the bar trades the tool for glasses and money, the barman wine for money and shows his bottles; the guard wants the gold card.
 	[Fact]
 	public void BarPeopleTradeAndTheGuardWantsTheGoldCard()
 	{

@@ -11,7 +11,7 @@ public class RequesterTests
 		Game.Load(level);
 	}
 
-	// Job 17: a popup message shows its text and hides after 3.5 s.
+	// a popup message shows its text and hides after 3.5 s.
 	[Fact]
 	public void PopupHidesAfterItsTime()
 	{
@@ -24,7 +24,7 @@ public class RequesterTests
 		Game.NoErrors();
 	}
 
-	// Jobs 22, 30: the in-game menu lists main menu, map and instructions; each choice does its thing, exit does none.
+	// the in-game menu lists main menu, map and instructions; each choice does its thing, exit does none.
 	[Fact]
 	public void InGameMenuChoices()
 	{
@@ -48,7 +48,7 @@ public class RequesterTests
 		Game.NoErrors();
 	}
 
-	// Jobs 6, 23: the corridor's first visit shows instructions page 3; previous, next and close; not again on the next visit.
+	// the corridor's first visit shows instructions page 3; previous, next and close; not again on the next visit.
 	[Fact]
 	public void InstructionsTurnPages()
 	{
@@ -71,7 +71,7 @@ public class RequesterTests
 		Game.NoErrors();
 	}
 
-	// Job 30: the info requester opens with its texts and size (ComingSoon) and closes on OK.
+	// the info requester opens with its texts and size (ComingSoon) and closes on OK.
 	[Fact]
 	public void InfoRequesterOpensWithItsSize()
 	{
@@ -88,7 +88,7 @@ public class RequesterTests
 		Game.NoErrors();
 	}
 
-	// Job 30: the coming-soon requester fades to its second page; closed unsubmitted, it opens the fan requester.
+	// the coming-soon requester fades to its second page; closed unsubmitted, it opens the fan requester.
 	[Fact]
 	public void ComingSoonTurnsItsPageThenOpensTheFanRequester()
 	{

@@ -11,7 +11,7 @@ public class ServiceTests
 	static void Ad(string message) { Game.Find("AdController").SendMessage(message); Engine.Run(0.1f); }
 	const string Admob = "AdMob interstitial shown", Chart = "Chartboost interstitial shown";
 
-	// Job 1: the social panel slides in; the MainMenu ad shows on a later return to level 0, not at the first start.
+	// the social panel slides in; the MainMenu ad shows on a later return to level 0, not at the first start.
 	[Fact]
 	public void MenuAdOnReturnAndSocialPanelSlidesIn()
 	{
@@ -24,7 +24,7 @@ public class ServiceTests
 		Game.NoErrors();
 	}
 
-	// Job 25, 26: without a server the code's config rules (no between-levels ad, a timed ad after 300 s) and no news shows.
+	// without a server the code's config rules (no between-levels ad, a timed ad after 300 s) and no news shows.
 	[Fact]
 	public void WithoutServerTheCodesConfigRules()
 	{
@@ -44,7 +44,7 @@ public class ServiceTests
 		Game.NoErrors();
 	}
 
-	// Job 25: the server's newer config is saved and used; its between-levels ad shows on the next level, then waits 240 s.
+	// the server's newer config is saved and used; its between-levels ad shows on the next level, then waits 240 s.
 	[Fact]
 	public void ServerConfigBetweenLevelsAdWithMinimumDelay()
 	{
@@ -64,7 +64,7 @@ public class ServiceTests
 		Game.NoErrors();
 	}
 
-	// Job 25: a newer config in prefs counts its placement (shown after 2) and drives the AdMob banner; an older one is replaced.
+	// a newer config in prefs counts its placement (shown after 2) and drives the AdMob banner; an older one is replaced.
 	[Fact]
 	public void PrefsConfigCountsPlacementsAndDrivesTheBanner()
 	{
@@ -91,7 +91,7 @@ public class ServiceTests
 		Game.NoErrors();
 	}
 
-	// Job 25: the networks' readiness decides: Chartboost not ready gives AdMob; none ready shows nothing and AdMob caches again.
+	// the networks' readiness decides: Chartboost not ready gives AdMob; none ready shows nothing and AdMob caches again.
 	[Fact]
 	public void ReadinessDecidesWhichNetworkShows()
 	{
@@ -110,7 +110,7 @@ public class ServiceTests
 		Game.NoErrors();
 	}
 
-	// Job 26: the campaign parsed at the first start is not shown then; it shows on the next starts with the cached image and its texts; no, yes.
+	// the campaign parsed at the first start is not shown then; it shows on the next starts with the cached image and its texts; no, yes.
 	[Fact]
 	public void GameNewsCampaignShowsFromLaterStart()
 	{
@@ -149,7 +149,7 @@ public class ServiceTests
 		Game.NoErrors();
 	}
 
-	// Job 27: the Flurry session starts; the new-game button and an item used through a real drop log their events through AdC.
+	// the Flurry session starts; the new-game button and an item used through a real drop log their events through AdC.
 	[Fact]
 	public void AnalyticsSessionAndEvents()
 	{
@@ -164,7 +164,7 @@ public class ServiceTests
 		Game.NoErrors();
 	}
 
-	// Job 19: store prices on the labels; a purchase answered unpaid adds nothing; paid ones (StoreKit, BillingTesting) add hints, the latter turns ads off.
+	// store prices on the labels; a purchase answered unpaid adds nothing; paid ones (StoreKit, BillingTesting) add hints, the latter turns ads off.
 	[Fact]
 	public void BuyHints()
 	{
@@ -196,7 +196,7 @@ public class ServiceTests
 		Game.NoErrors();
 	}
 
-	// Job 20: a Facebook or Twitter post adds one hint and says so; SMS falls back to e-mail; rate; fan pages.
+	// a Facebook or Twitter post adds one hint and says so; SMS falls back to e-mail; rate; fan pages.
 	[Fact]
 	public void ShareForAHint()
 	{

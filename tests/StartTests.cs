@@ -3,7 +3,7 @@ using Xunit;
 
 public class StartTests
 {
-	// Job 1: level 0 makes the kept objects once; the first menu for a new player.
+	// level 0 makes the kept objects once; the first menu for a new player.
 	[Fact]
 	public void Level0MakesItsServicesOnceAndShowsTheFirstMenu()
 	{
@@ -16,7 +16,7 @@ public class StartTests
 		Game.NoErrors();
 	}
 
-	// Job 32: the ship's radar spins, the splash goes after its 5 s, DontDestroy keeps AdC and tsFacebook in the rooms.
+	// the ship's radar spins, the splash goes after its 5 s, DontDestroy keeps AdC and tsFacebook in the rooms.
 	[Fact]
 	public void SmallBehaviours()
 	{

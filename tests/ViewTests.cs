@@ -41,7 +41,7 @@ public class ViewTests
 		return n;
 	}
 
-	// Job 5: Scale and Move taps, the left spot's trigger back, the saved spot at load, drag, MoveDisable with the map's buttons, MainMenuButton.
+	// Scale and Move taps, the left spot's trigger back, the saved spot at load, drag, MoveDisable with the map's buttons, MainMenuButton.
 	[Fact]
 	public void RoomViewMovesTurnsAndLooks()
 	{
@@ -69,7 +69,7 @@ public class ViewTests
 		Game.NoErrors();
 	}
 
-	// Job 24: steps 1 to 9 in the cabin, only the tutorial's object answers, the hand moves, the step saved.
+	// steps 1 to 9 in the cabin, only the tutorial's object answers, the hand moves, the step saved.
 	[Fact]
 	public void TutorialStepsThroughTheCabin()
 	{
@@ -112,7 +112,7 @@ public class ViewTests
 		Game.NoErrors();
 	}
 
-	// Job 6: corridor taps and swipes by the view's angle; instructions page 3 on the first visit only.
+	// corridor taps and swipes by the view's angle; instructions page 3 on the first visit only.
 	[Fact]
 	public void CorridorSwipesByTheViewsAngle()
 	{
@@ -135,7 +135,7 @@ public class ViewTests
 		Game.NoErrors();
 	}
 
-	// Job 13: wheels dragged to their places snap in and turn, the message, the third floor opens at once; a wheel dragged off the box goes back;
+	// wheels dragged to their places snap in and turn, the message, the third floor opens at once; a wheel dragged off the box goes back;
 	// the gears panel's close button frees the room.
 	[Fact]
 	public void GearWheelsOpenTheThirdFloor()
@@ -165,7 +165,7 @@ public class ViewTests
 		Game.NoErrors();
 	}
 
-	// Job 12: the third floor blinks red while shut; a floor button blinks green, closes the doors, loads that floor with its prefs.
+	// the third floor blinks red while shut; a floor button blinks green, closes the doors, loads that floor with its prefs.
 	[Fact]
 	public void ElevatorButtonsLoadTheirFloor()
 	{
@@ -189,7 +189,7 @@ public class ViewTests
 		Game.NoErrors();
 	}
 
-	// Job 31: a top-right element with padding 10 sits at the screen's corner.
+	// a top-right element with padding 10 sits at the screen's corner.
 	[Fact]
 	public void UiElementAnchorsTopRight()
 	{
