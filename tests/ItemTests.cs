@@ -18,12 +18,17 @@ public class ItemTests
 	public void TakenItemGoesIntoTheBar()
 	{
 		Game.New(); NoTut(); Game.Load(2);
+		Game.Get<Controls>("!_GUI").TakeItemAudio = null; // a room without a default take sound
+		TakeItem take = Game.Get<TakeItem>("FSKey1");
+		take.ScalingNumber = 3;
+		take.SendMessage("Start");
 		Transform key = Game.Find("FSKey1").transform;
 		Game.Do("tap FSKey1");
 		Assert.True(Vector3.Distance(key.position, At("ShowItemPosition")) < 0.05f);
 		Assert.True(key.localScale.x > 1.5f);
 		Game.Do("wait 1");
 		Assert.True(key.eulerAngles.y > 10);
+		Assert.True(key.localScale.x < 1.1f); // back to its own size
 		Game.Do("tap FSKey1", "wait 2");
 		Assert.False(key.gameObject.activeSelf);
 		Assert.True(InBar("FSKey1"));
@@ -90,8 +95,12 @@ public class ItemTests
 		Game.Do("wait 2");
 		Assert.True(red.activeSelf);
 		Assert.Null(Anim("ExitDoor"));
+		Game.Do("tap ScaleDoor"); // facing the door, turned away from the way out
+		ExitDoor door = Game.Get<ExitDoor>("ExitDoor");
+		door.CameraGoOutSpeed = door.CameraRotateGoingOutSpeed = 3;
 		float far = Vector3.Distance(Camera.main.transform.position, At("ExitDoorOutside"));
 		Game.Do("drop FSKey2 ExitDoor", "wait 1.6");
+		Assert.True(Quaternion.Angle(Camera.main.transform.rotation, Game.Find("ExitDoorOutside").transform.rotation) < 4); // it keeps turning once out
 		Assert.True(green.activeSelf);
 		Assert.False(red.activeSelf);
 		Assert.Equal("open", Anim("ExitDoor"));
@@ -162,6 +171,11 @@ public class ItemTests
 		Assert.False(On("!_FingerGestureObj"));
 		Game.Do("tap Wardrobe");
 		Assert.Null(Anim("Wardrobe"));
+		foreach (string n in Game.Get<Controls>("!_GUI").ItemNames) PlayerPrefs.SetInt("Item_" + n + "Used", 1); // all used, the last one too: no hint is left
+		PlayerPrefs.SetInt("h", 3);
+		Game.Load(2);
+		Game.Do("press Button-Hint");
+		Assert.Equal(-5000, Y("Panel-HintsRequester"));
 		Game.NoErrors();
 	}
 

@@ -304,7 +304,7 @@ public class Controls : MonoBehaviour {
             }
         } else if (!SetStaticData.ItemUsed[0]) { //Start game
             GameObject.Find("Panel-Map").SendMessage("showHint", ItemNames[0]);
-        } else if (SetStaticData.MaxUsedItem() < ItemNames.Length) { //Game not finished
+        } else if (SetStaticData.CheckMissedUsedItems() < ItemNames.Length) { //Game not finished
             GameObject.Find("Panel-Map").SendMessage("showHint", ItemNames[SetStaticData.CheckMissedUsedItems()]);
         }
 

@@ -100,7 +100,7 @@ public class TakeItem : MonoBehaviour
 			{
 				scale = false;
 				unscale = true;
-				MyScale = NewScale/2;
+				MyScale = NewScale/ScalingNumber;
 			}
 		}
 		else
@@ -126,7 +126,7 @@ public class TakeItem : MonoBehaviour
 					{
 						//проигрывается звук по умолчанию, если не задан MyTakeSound
 						if(Con != null && Con.TakeItemAudio != null)Con.TakeItemAudio.Play();
-						else if(Corr.TakeItemAudio != null) Corr.TakeItemAudio.Play();
+						else if(Corr != null && Corr.TakeItemAudio != null) Corr.TakeItemAudio.Play();
 					}
 					//если звук установлен - проигрывается он
 					else MyTakeSound.Play();

@@ -222,7 +222,7 @@ public static class SetStaticData  {
 		{
 			if(!ItemUsed[i] && !ItemInUse[i])
 			{
-				break;
+				return i;
 			}
 		}		
 		return -1;

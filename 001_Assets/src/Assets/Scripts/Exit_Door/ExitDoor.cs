@@ -303,7 +303,7 @@ public class ExitDoor : MonoBehaviour {
             {
                 Quaternion rotation = MainCamera.rotation;
 
-                if (Vector3.Angle(rotation.eulerAngles, CameraEndPosition.rotation.eulerAngles) < 4)
+                if (Quaternion.Angle(rotation, CameraEndPosition.rotation) < 4)
                 {
                     MovingCamera = false;
 
@@ -317,7 +317,7 @@ public class ExitDoor : MonoBehaviour {
             MainCamera.rotation = Quaternion.Lerp(MainCamera.rotation, CameraEndPosition2.rotation, CameraRotateGoingOutSpeed * Time.deltaTime);
 
             Quaternion rotation = MainCamera.rotation;
-            if (Vector3.Angle(rotation.eulerAngles, CameraEndPosition2.rotation.eulerAngles) < 1)
+            if (Quaternion.Angle(rotation, CameraEndPosition2.rotation) < 1)
             {
                 rotating = false;
             }
