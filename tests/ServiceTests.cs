@@ -208,6 +208,10 @@ public class ServiceTests
 		Assert.True(Game.Logged("Email composer to '', subject 'Escape Cruise': New Cool Christmas Game"));
 		Assert.True(Game.Logged("OpenURL: market://details?id=com.dormeza.escapecruise"));
 		Assert.True(Game.Logged("Web view: http://facebook.com/examplegamestudio"));
+		Game.Get<FacebookTS>("tsFacebook").facebookLoginFailedHandler(new Prime31.P31Error("Unknown Error")); // a later login fails: one retry, no second post
+		Engine.Run(2);
+		Assert.Equal(2, Count("Successfully logged in to Facebook"));
+		Assert.Equal(4, PlayerPrefs.GetInt("h"));
 		NoTutorial();
 		PlayerPrefs.SetInt("h", 0);
 		Game.Load(2);

@@ -235,6 +235,7 @@ public class FacebookTS : MonoBehaviour
 		loginRetry = 0;
 		if ( doFBFeedOnLogin )
 			fbPostMessage();
+		doFBFeedOnLogin = false;
 	}
 
 
@@ -249,7 +250,7 @@ public class FacebookTS : MonoBehaviour
 	{
 		Debug.Log( "Facebook login failed: " + error );
 
-		if ( object.Equals( error, "Unknown Error" ) )
+		if ( object.Equals( error.message, "Unknown Error" ) )
 		{
 			loginRetry++;
 			if (loginRetry<2) 

@@ -94,12 +94,13 @@ public class tsChartBoost : MonoBehaviour
     public virtual void didCacheMoreAppsEvent()
     {
         Debug.Log("didCacheMoreAppsEvent");
+        moreAppsReady = true;
     }
 
     public virtual void didFailToCacheMoreAppsEvent()
     {
         Debug.Log("didFailToCacheMoreAppsEvent");
-        moreAppsReady = true;
+        moreAppsReady = false;
     }
 
     public virtual void didFinishMoreAppsEvent(string param)

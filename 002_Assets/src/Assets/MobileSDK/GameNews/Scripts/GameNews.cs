@@ -116,8 +116,10 @@ public class GameNews : MonoBehaviour {
 	public IEnumerator showCampaign() {
 		//just wait for interface ready
 		float timer = Time.realtimeSinceStartup+20;
-		while ((guiInit)&&(timer < Time.realtimeSinceStartup)) {
+		guiInit = (GameNewsGUI.gameNewsAd != null);
+		while ((!guiInit)&&(timer > Time.realtimeSinceStartup)) {
 			yield return new WaitForSeconds(0.5f);
+			guiInit = (GameNewsGUI.gameNewsAd != null);
 		}
 
 		GameNewsGUI.gameNewsAd.SetActive(true);
@@ -331,7 +333,7 @@ public class GameNews : MonoBehaviour {
 				yield return new WaitForSeconds(0.2f);
 			}
 			
-			if (!string.IsNullOrEmpty(www.error)) {
+			if ((!string.IsNullOrEmpty(www.error)) || (!www.isDone)) {
 				Debug.Log("GameNews Texture www error: "+www.error);
 				loadContentStatus = "failed";
 				

@@ -460,6 +460,7 @@ public class AdController : MonoBehaviour {
 					displayAdMobInterstitials();
 				
 				adPlacement = "Amazon";
+				currentAdPlacement = adPlacement;
 				
 			}else{
 				if(adPlacement=="OpenGame" || adPlacement=="OPGAM" ){
